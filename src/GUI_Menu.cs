@@ -170,7 +170,7 @@ public class GUI_Menu : MonoBehaviour
 	}
 
 	public void ShowSettingStart () {
-		
+		StartCoroutine(ShowSettings());
 	}
 	
 	private IEnumerator ShowSettings () {

@@ -24,6 +24,7 @@ public class IAPHandler : MonoBehaviour{
         // These are the only events you *MUST* listen to when using the SOOMLA Store.
         StoreEvents.OnSoomlaStoreInitialized += onSoomlaStoreInitialized;
 		StoreEvents.OnMarketPurchase += onMarketPurchase;     // remove this if you don't sell PurchaseWithMarket items
+		SoomlaStore.Initialize(new IAPAssets());
     }
 
     void Update(){
