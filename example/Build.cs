@@ -110,11 +110,6 @@ public static class Build
 		return go;
 	}
 
-	public static T Add<T>(GameObject go) where T : Component
-	{
-		return go.AddComponent<T>();
-	}
-
 	public static GameObject Particle(string name)
 	{
 		GameObject go = Obj(name, null, 0, 0, "FxTemporaire");

@@ -88,8 +88,10 @@ public static class Scenes
 		GameObject panel = Spr("SettingsPanel", start, -560, -200, "ui_settings_panel", 2);
 		panel.transform.localScale = new Vector3(1, 0, 1);
 		GUI_Menu settings = panel.AddComponent<GUI_Menu>();
-		Scale(panel, 0.15f, new Vector3(1, 0, 1), new Vector3(1, 0.422f, 1), Call(settings, "ChangeShowStatus"));
-		Click(Button("SettingsButton", start, -560, -300, "ui_settings"), settings, "ClickSettings");
+		Scale(panel, 0.15f, new Vector3(1, 0, 1), new Vector3(1, 0.422f, 1));
+		GameObject settingsButton = Button("SettingsButton", start, -560, -300, "ui_settings");
+		Click(settingsButton, settings, "ClickSettings");
+		Click(settingsButton, settings, "ChangeShowStatus");
 		GameObject sound = Button("SoundSwitch", panel, 0, 100, "ui_settings_sound_on");
 		Click(sound, sound.AddComponent<GUI_Menu>(), "SwitchSoundSettings");
 		GameObject musicSwitch = Button("MusicSwitch", panel, 0, 220, "ui_settings_music_on");

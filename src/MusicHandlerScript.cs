@@ -60,7 +60,7 @@ public class MusicHandlerScript : MonoBehaviour {
 		
 		if(sH.GetComponent<SaveHandlerScript>().GetMusicState() == true ) {
 			int currentLevel = sH.GetComponent<SceneHandlerScript>().GetCurrentSceneCount();
-			int currentChapter = currentLevel / 9;
+			int currentChapter = (currentLevel - 1) / 9;
 			inGameSource.clip = inGameClip[currentChapter];
 			inGameSource.enabled = false;
 			inGameSource.enabled = true;
