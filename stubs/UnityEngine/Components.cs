@@ -100,7 +100,6 @@ namespace UnityEngine
 
 		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) ? (int)v : 0; }
 
-		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
 	}
 
 	public sealed class ParticleSystem : Component
@@ -173,8 +172,6 @@ namespace UnityEngine
 		public bool isDone { get { return fetch.IsCompleted; } }
 
 		public byte[] bytes { get { return fetch.IsCompletedSuccessfully ? fetch.Result : new byte[0]; } }
-
-		public string error { get { return fetch.IsFaulted ? fetch.Exception.InnerException.Message : null; } }
 
 		// A texture of the image's size when the bytes are a PNG or JPEG image; null otherwise.
 		public Texture2D texture

@@ -160,8 +160,6 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		readonly Transform trans;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) : this(name, true) { }
 
 		internal GameObject(string name, bool inScene)

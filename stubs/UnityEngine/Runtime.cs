@@ -69,7 +69,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+	public enum ScreenOrientation { LandscapeLeft, AutoRotation }
 
 	public static class Screen
 	{
@@ -115,8 +115,6 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
-
 		public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
 
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
@@ -127,20 +125,6 @@ namespace UnityEngine
 
 		public static float Abs(float f) { return Math.Abs(f); }
 
-		public static float Min(float a, float b) { return Math.Min(a, b); }
-
-		public static float Max(float a, float b) { return Math.Max(a, b); }
-
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-
-		public static float Sin(float f) { return (float)Math.Sin(f); }
-
-		public static float Cos(float f) { return (float)Math.Cos(f); }
-
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-
-		public static bool Approximately(float a, float b) { return Math.Abs(a - b) < 1e-5f * Math.Max(1f, Math.Max(Math.Abs(a), Math.Abs(b))); }
 	}
 }
