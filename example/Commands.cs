@@ -180,10 +180,7 @@ public static class Commands
 		int bestDepth = int.MinValue;
 		foreach (BoxCollider b in root.transform.GetComponentsInChildren<BoxCollider>())
 		{
-			if (!b.enabled || Under(b.transform, ignore)) continue;
-			Vector3 s = b.transform.lossyScale;
-			Vector3 c = b.transform.position + Vector3.Scale(b.center, s);
-			if (Mathf.Abs(at.x - c.x) > Mathf.Abs(b.size.x * s.x) / 2 || Mathf.Abs(at.y - c.y) > Mathf.Abs(b.size.y * s.y) / 2) continue;
+			if (!b.enabled || Under(b.transform, ignore) || !b.bounds.Contains(at)) continue;
 			UIWidget w = b.GetComponent<UIWidget>();
 			int depth = w != null ? w.depth : 0;
 			if (depth >= bestDepth)

@@ -15,10 +15,14 @@ namespace UnityEngine
 
 		public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
 
-		internal virtual Bounds WorldBox()
+		// The collider's box in world space.
+		public virtual Bounds bounds
 		{
-			Vector3 p = transform.position;
-			return new Bounds { min = p, max = p };
+			get
+			{
+				Vector3 p = transform.position;
+				return new Bounds { min = p, max = p };
+			}
 		}
 	}
 
@@ -27,12 +31,15 @@ namespace UnityEngine
 		public Vector3 size = Vector3.one;
 		public Vector3 center = Vector3.zero;
 
-		internal override Bounds WorldBox()
+		public override Bounds bounds
 		{
-			Vector3 s = transform.lossyScale;
-			Vector3 half = new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), Math.Abs(size.z * s.z)) / 2f;
-			Vector3 c = transform.position + Vector3.Scale(center, s);
-			return new Bounds { min = c - half, max = c + half };
+			get
+			{
+				Vector3 s = transform.lossyScale;
+				Vector3 half = new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), Math.Abs(size.z * s.z)) / 2f;
+				Vector3 c = transform.position + Vector3.Scale(center, s);
+				return new Bounds { min = c - half, max = c + half };
+			}
 		}
 	}
 

@@ -456,7 +456,7 @@ namespace UnityEngine
 				}
 			}
 			Bounds[] boxes = new Bounds[all.Count];
-			for (int i = 0; i < all.Count; i++) boxes[i] = all[i].WorldBox();
+			for (int i = 0; i < all.Count; i++) boxes[i] = all[i].bounds;
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			List<(Collider, Collider)> entered = new List<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
@@ -465,7 +465,7 @@ namespace UnityEngine
 				{
 					Collider a = all[i], b = all[j];
 					if (!a.isTrigger && !b.isTrigger) continue;
-					if (!boxes[i].Overlaps(boxes[j]) || Related(a.transform, b.transform)) continue;
+					if (!boxes[i].Intersects(boxes[j]) || Related(a.transform, b.transform)) continue;
 					now.Add((a, b));
 					if (!contacts.Contains((a, b))) entered.Add((a, b));
 				}
@@ -486,11 +486,16 @@ namespace UnityEngine
 		}
 	}
 
-	internal struct Bounds
+	public struct Bounds
 	{
 		internal Vector3 min, max;
 
-		internal bool Overlaps(Bounds o)
+		public bool Contains(Vector3 p)
+		{
+			return min.x <= p.x && p.x <= max.x && min.y <= p.y && p.y <= max.y && min.z <= p.z && p.z <= max.z;
+		}
+
+		public bool Intersects(Bounds o)
 		{
 			return min.x < o.max.x && o.min.x < max.x && min.y < o.max.y && o.min.y < max.y && min.z < o.max.z && o.min.z < max.z;
 		}
