@@ -13,6 +13,7 @@ public class UIDragDropItem : MonoBehaviour
 	protected GameObject sH;
 	Transform mParent;
 	bool mDragging;
+	bool mIsClone;
 
 	void Awake ()
 	{
@@ -41,6 +42,7 @@ public class UIDragDropItem : MonoBehaviour
 		copy.transform.localPosition = transform.localPosition;
 		UIDragDropItem item = copy.GetComponent<UIDragDropItem> ();
 		item.cloneOnDrag = false;
+		item.mIsClone = true;
 		if (ms != null) ms.SetCopiesOnField (ms.GetCopiesOnField () - 1);
 		UICamera.draggedObject = copy;
 		item.StartDragging ();
@@ -83,8 +85,16 @@ public class UIDragDropItem : MonoBehaviour
 		OnDragDropRelease (UICamera.hoveredObject);
 	}
 
+	/// <summary>
+	/// A copy made for the drag goes; an item dragged itself returns to its parent.
+	/// </summary>
 	protected virtual void OnDragDropRelease (GameObject surface)
 	{
+		if (mIsClone)
+		{
+			NGUITools.Destroy (gameObject);
+			return;
+		}
 		if (mParent != null && transform.parent != mParent) transform.parent = mParent;
 		if (GetComponent<Collider> () != null) GetComponent<Collider> ().enabled = true;
 	}

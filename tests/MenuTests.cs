@@ -293,6 +293,16 @@ public class MenuTests : GameTest
 		Box(item, 50, 50);
 		item.AddComponent<ExampleDragDropItem>().prefab = new GameObject("Thing");
 		EngineHost.MakePrefab(item.GetComponent<ExampleDragDropItem>().prefab);
+		// dropped on nothing: the copy made for the drag goes, an item dragged itself comes back to its parent
+		item.GetComponent<ExampleDragDropItem>().cloneOnDrag = true;
+		Do("drag Item 0 -400");
+		Assert.Same(item, Assert.Single(root.transform.GetComponentsInChildren<ExampleDragDropItem>()).gameObject);
+		Assert.Equal(new Vector3(0, -200, 0), item.transform.localPosition);
+		item.GetComponent<ExampleDragDropItem>().cloneOnDrag = false;
+		Do("drag Item 0 -400");
+		Assert.Same(root.transform, item.transform.parent);
+		Assert.Equal(new Vector3(0, -400, 0), item.transform.localPosition);
+		Assert.True(item.GetComponent<BoxCollider>().enabled);
 		Do("drag Item 310 -190");
 		Assert.Null(Find("Item"));
 		Assert.Equal(new Vector3(310, -190, 0), surface.transform.Find("Thing(Clone)").position);
