@@ -88,7 +88,16 @@ public class LevelFlowTests : GameTest
 	[Fact]
 	public void StartAgainResetRestartAndSwipeCheck()
 	{
-		OpenLevel(9);
+		// a reset while the cloud waits to teleport: the copy of the gone cloud fails and nothing comes back
+		OpenLevel(7);
+		Do("drag ModuleTeleportIn -150 -50", "drag ModuleTeleportOut 150 50", "tap StartButton", "wait 0.6", "tap ResetButton", "wait 3");
+		Assert.Contains("The Object you want to instantiate is null.", Assert.Single(EngineHost.Errors));
+		EngineHost.Errors.Clear();
+		Assert.NotNull(Find("Bug"));
+		Assert.Empty(Clouds);
+		Assert.Null(Find("WinMenu"));
+		Assert.Equal(0, Save.GetStars(7));
+		Do("tap PauseButton", "tap LevelsButton", "tap ChapterButton01", "tap LevelButton09", "wait 1");
 		Do("drag ModuleClone 50 -50", "tap StartButton", "wait 1", "tap RetryButton");
 		Assert.True(Assert.Single(Clouds).transform.localPosition.x < -250);
 		Do("wait 1", "tap ResetButton");

@@ -73,8 +73,10 @@ namespace UnityEngine
 			return copy;
 		}
 
+		// A destroyed or missing original can't be copied: the engine throws.
 		static GameObject Copy(GameObject original)
 		{
+			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			List<Component> pairs = new List<Component>();
 			GameObject copy = CopyTree(original, map, pairs);
