@@ -1,5 +1,6 @@
 // Typed commands that stand in for the player's touches and keys. Run prints its answer first, then lets the
-// game act: tap, drag and key run one frame (1/30 s) after the touch, wait runs the given time, show runs none.
+// game act: tap, drag and key hand on the touch once every object switched on before it has run its Start, as on
+// the engine, and then run one frame (1/30 s); wait runs the given time, show runs none.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -26,6 +27,7 @@ public static class Commands
 			default: output = "unknown command " + a[0] + " (tap NAME, drag NAME X Y, key escape, wait SECONDS, show NAME, quit)"; frames = 0; break;
 		}
 		Console.WriteLine(output);
+		if (act != null) EngineHost.StartPending();
 		string more = act != null ? act() : null;
 		if (!string.IsNullOrEmpty(more))
 		{

@@ -7,8 +7,9 @@
 //   wait SECONDS      lets the game run that long
 //   show NAME         the object's state and its children's
 //   quit
-// Time: the game runs only when a command lets it. Start runs one frame; tap, drag and key run one frame of
-// 1/30 s after the touch, so that it takes effect; wait runs frames of 1/30 s for the given time; show runs none.
+// Time: the game runs only when a command lets it. Start runs one frame; tap, drag and key hand on the touch
+// once every object switched on before it has run its Start, as on the engine, then run one frame of 1/30 s,
+// so that it takes effect; wait runs frames of 1/30 s for the given time; show runs none.
 // Lines that are empty or start with # are skipped. The game's own print lines go to standard output.
 // Progress and settings are saved under ./save, or under the folder that SAVE_DIR names.
 using System;

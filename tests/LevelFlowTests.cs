@@ -160,7 +160,11 @@ public class LevelFlowTests : GameTest
 	public void PauseStopsTheCloudAnimatesAtTimeScaleZeroAndResumes()
 	{
 		OpenLevel(3);
-		Do("drag ModuleMove 50 -50", "tap StartButton", "wait 0.5", "tap PauseButton");
+		// the back key, then at once a button of the pause menu it shows
+		Do("drag ModuleMove 50 -50", "tap StartButton", "key escape", "tap ResumeButton");
+		Assert.False(Handler.isPaused);
+		Assert.Equal(1f, Time.timeScale);
+		Do("wait 0.5", "tap PauseButton");
 		Transform c = Find("Cloud(Clone)").transform;
 		Vector3 at = c.localPosition;
 		ParticleSystem p = Get<ParticleSystem>("p_Place(Clone)");

@@ -92,13 +92,7 @@ namespace UnityEngine
 			Time.Advance(seconds);
 			Input.NextFrame();
 			MonoBehaviour[] all = behaviours.ToArray();
-			foreach (MonoBehaviour mb in all)
-			{
-				if (mb.started || !mb.enabled || !Live(mb)) continue;
-				mb.started = true;
-				IEnumerator r = Call(mb, "Start", null) as IEnumerator;
-				if (r != null) StartRoutine(mb, r);
-			}
+			StartPending();
 			Physics();
 			foreach (MonoBehaviour mb in all)
 			{
@@ -119,6 +113,19 @@ namespace UnityEngine
 				int index = pendingLoad;
 				pendingLoad = -1;
 				LoadScene(index);
+			}
+		}
+
+		// Start, once, for every enabled behaviour of an active object: at the top of each frame, and before the
+		// host hands on a touch, which on the engine reaches the game in a frame's Update.
+		public static void StartPending()
+		{
+			foreach (MonoBehaviour mb in behaviours.ToArray())
+			{
+				if (mb.started || !mb.enabled || !Live(mb)) continue;
+				mb.started = true;
+				IEnumerator r = Call(mb, "Start", null) as IEnumerator;
+				if (r != null) StartRoutine(mb, r);
 			}
 		}
 
