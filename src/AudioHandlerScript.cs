@@ -149,56 +149,56 @@ public class AudioHandlerScript : MonoBehaviour {
 	
 	public void PlayBugDie()
 	{
-		PlaySound(bugDie, (1.0f * (effectVolume)));
+		PlaySound(bugDie, 1.0f);
 	}
 	
 	public void PlayCloudDie()
 	{
-		PlaySound(cloudDie, (1.0f * (effectVolume)));
+		PlaySound(cloudDie, 1.0f);
 	}
 	
 	public void PlayPlaceModule()
 	{
-		PlaySound(placeModule, (1.0f * (effectVolume)));
+		PlaySound(placeModule, 1.0f);
 	}
 	
 	public void PlayRemoveModule()
 	{
-		PlaySound(removeModule, (1.0f * (effectVolume)));
+		PlaySound(removeModule, 1.0f);
 	}
 	
 	public void PlayDirectModule()
 	{
-		PlaySound(directModule, (1.0f * (effectVolume)));
+		PlaySound(directModule, 1.0f);
 	}
 	
 	public void PlayCloudExplosion()
 	{
-		PlaySound(cloudExplosion, (1.0f * (effectVolume)));
+		PlaySound(cloudExplosion, 1.0f);
 	}
 	
 	public void PlayHighScoreExplosion()
 	{
-		PlaySound(highScoreExplosion, (1.0f * (effectVolume)));
+		PlaySound(highScoreExplosion, 1.0f);
 	}
 	
 	public void PlayCollected()
 	{
-		PlaySound(coinCollected, (1.0f * (effectVolume)));
+		PlaySound(coinCollected, 1.0f);
 	}
 	
 	public void PlayCloudCharge()
 	{
-		PlaySound(cloudCharge, (0.5f * (effectVolume)));
+		PlaySound(cloudCharge, 0.5f);
 	}
 	
 	public void PlayCloudWater()
 	{
-		PlaySound(cloudWater, (1.0f * (effectVolume)));
+		PlaySound(cloudWater, 1.0f);
 	}
 	
 	public void PlayCloudTeleportBeam()
 	{
-		PlaySound(cloudTeleportBeam, (1.0f * (effectVolume)));
+		PlaySound(cloudTeleportBeam, 1.0f);
 	}
 }

@@ -90,15 +90,17 @@ public class DragDropModule : UIDragDropItem
 						}
 					}
 
-					// Particle system and delete marked module
-					CreatePlacingParticle (surface);
+					// Particle system where the marked module stood, and delete marked module
+					NGUITools.AddChild (modulesOnField, placeEffect).transform.localPosition = surface.transform.localPosition;
 					NGUITools.Destroy (surface);
 				} else {
 					newM.GetComponent<UISprite> ().depth = 4; // assembly above field
 				}
 				sH.GetComponent<AudioHandlerScript> ().PlayPlaceModule ();
 
-				CreatePlacingParticle (surface);
+				if (surface.name == "ModuleEmpty") {
+					CreatePlacingParticle (surface);
+				}
 				// Base handling runs only after a valid placement; rejected drops have already
 				// been removed.
 				base.OnDragDropRelease (surface);

@@ -46,7 +46,7 @@ public class GUI_SelectChapter : MonoBehaviour {
 			_neededCloudsThisChapter = 0;
 		}
 		
-		if(transform.Find("chapterLocked").Find("needCloudsForThis_Label")){
+		if(transform.Find("chapterLocked/needCloudsForThis_Label")){
 			neededCloudsThisChapter_Label = transform.Find("chapterLocked").Find("needCloudsForThis_Label").gameObject;
 		}
 		achivedCloudsLabel = transform.Find("achievedClouds").Find("achievedClouds_Label").gameObject;
@@ -67,7 +67,9 @@ public class GUI_SelectChapter : MonoBehaviour {
 			
 		}
 		
-		neededCloudsThisChapter_Label.GetComponent<UILabel>().text = allCloudsAchieved.ToString()+"/"+_neededCloudsThisChapter.ToString();
+		if(neededCloudsThisChapter_Label){
+			neededCloudsThisChapter_Label.GetComponent<UILabel>().text = allCloudsAchieved.ToString()+"/"+_neededCloudsThisChapter.ToString();
+		}
 		
 		
 		if(allCloudsAchieved >= _neededCloudsThisChapter){

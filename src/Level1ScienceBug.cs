@@ -89,10 +89,10 @@ public class Level1ScienceBug : MonoBehaviour {
 		while (!clicked) { yield return null; }
 		clicked = false;
 
-		sSprite.GetComponent<TweenScale>().ResetToBeginning ();
 		// After the final line the sprite plays in reverse, shrinking away instead of popping
-		// again.
+		// again: reversed first, the reset starts it from its full size.
 		sSprite.GetComponent<TweenScale>().PlayReverse ();
+		sSprite.GetComponent<TweenScale>().ResetToBeginning ();
 
 		// tutorialMain must carry a TutorialScript. The hand-off comes before deactivating,
 		// because a disabled object runs no further coroutine steps.

@@ -106,7 +106,7 @@ public class ModuleScript : MonoBehaviour{
         allowCloning = aC;
         if (aC == false) {
             StopCoroutine ("ResetAllowCloning");
-            StartCoroutine (ResetAllowCloning ());
+            StartCoroutine ("ResetAllowCloning");
         }
     }
     

@@ -121,7 +121,7 @@ public class MusicHandlerScript : MonoBehaviour {
 				}
 				yield return new WaitForSeconds(0.01f);
 			}
-			winMenuSource.volume = 1f;
+			winMenuSource.volume = musicVolume;
 			inGameSource.volume = 0f;
 			outGameSource.volume = 0f;
 		}

@@ -15,6 +15,7 @@ public class ObjectiveBehavior : MonoBehaviour {
 	// Use this for initialization
 	void OnEnable () {
 		sH = GameObject.Find ("SceneHandler");
+		energyNeeded = neededCharges;
 		
 		if(Charging == _Charging.charge){
 			chargeSomething.GetComponent<ObjectiveBehavior>().AddCharger();

@@ -570,7 +570,7 @@ public class SceneHandlerScript : MonoBehaviour
 
         GameObject StartPlayer = (GameObject)NGUITools.AddChild(pCont, player);
 
-        if (sPoi.transform.eulerAngles.z > -2.0F && sPoi.transform.eulerAngles.z < 2.0F)
+        if (sPoi.transform.eulerAngles.z < 2.0F || sPoi.transform.eulerAngles.z > 358.0F)
         {
             StartPlayer.transform.localPosition = sPoi.transform.localPosition;
             StartPlayer.GetComponent<PlayerBehavior>().StartMoving(new Vector3(0.0F, 50.0F, 0.0F));
@@ -704,7 +704,7 @@ public class SceneHandlerScript : MonoBehaviour
 
 		GameObject StartPlayer = (GameObject)NGUITools.AddChild(pCont,player);
 
-        if (startPoi.transform.eulerAngles.z > -2.0F && startPoi.transform.eulerAngles.z < 2.0F)
+        if (startPoi.transform.eulerAngles.z < 2.0F || startPoi.transform.eulerAngles.z > 358.0F)
         {
             StartPlayer.transform.localPosition = startPoi.transform.localPosition;
             StartPlayer.GetComponent<PlayerBehavior>().StartMoving(new Vector3(0.0F, 50.0F, 0.0F));
@@ -912,6 +912,9 @@ public class SceneHandlerScript : MonoBehaviour
 
     public IEnumerator RoundFinished()
     {
+        if (gameFinished)
+            yield break;
+
         GameObject cam = GameObject.FindGameObjectWithTag("MainCamera");
         cam.GetComponent<MusicHandlerScript>().EnableWinGameMusic();
         gameFinished = true;

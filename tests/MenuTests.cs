@@ -114,6 +114,16 @@ public class MenuTests : GameTest
 		Assert.Equal("12/12 open 0/27 clickable", Chapter(2));
 		Do("tap ChapterButton02");
 		Assert.NotNull(Find("Chapter02/LevelButton10"));
+		// a button without its lock, and one whose lock has no label, are still set up
+		Save.SaveCollectabledAndStars(5, true, 0, true, 3);
+		Restart();
+		Transform screen = Handler.chapterScene.transform;
+		NGUITools.Destroy(screen.Find("ChapterButton01/chapterLocked").gameObject);
+		NGUITools.Destroy(screen.Find("ChapterButton02/chapterLocked/needCloudsForThis_Label").gameObject);
+		Do("tap PlayButton");
+		Assert.Equal("15/27", Get<UILabel>("ChapterButton01/achievedClouds/achievedClouds_Label").text);
+		Assert.NotNull(Find("ChapterButton02/achievedClouds"));
+		Assert.Null(Find("ChapterButton02/chapterLocked"));
 	}
 
 	// The light version shows its store button and keeps only the first chapter open, even with the unlock flag.

@@ -393,19 +393,23 @@ namespace UnityEngine
 			Console.Error.WriteLine(error);
 		}
 
-		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine)
+		// As on the engine, only a coroutine started by its method's name has a name that StopCoroutine(string) stops.
+		internal static Coroutine StartRoutine(MonoBehaviour owner, string method)
+		{
+			return StartRoutine(owner, Call(owner, method, null) as IEnumerator, method);
+		}
+
+		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string method = null)
 		{
 			if (!owner.gameObject.activeInHierarchy)
 			{
 				Report("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			string typeName = routine.GetType().Name;
-			int end = typeName.IndexOf('>');
 			Coroutine r = new Coroutine();
 			r.owner = owner;
 			r.routine = routine;
-			r.method = typeName.StartsWith("<") && end > 0 ? typeName.Substring(1, end - 1) : typeName;
+			r.method = method;
 			routines.Add(r);
 			Advance(r);
 			return r;

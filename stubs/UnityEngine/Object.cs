@@ -340,6 +340,11 @@ namespace UnityEngine
 			return EngineHost.StartRoutine(this, routine);
 		}
 
+		public Coroutine StartCoroutine(string methodName)
+		{
+			return EngineHost.StartRoutine(this, methodName);
+		}
+
 		public void StopCoroutine(string methodName)
 		{
 			EngineHost.StopRoutines(this, methodName);
