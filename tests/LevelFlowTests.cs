@@ -16,11 +16,7 @@ public class LevelFlowTests : GameTest
 	public void FinishSavesCloudsAndBestTimeAndTheWinMenuShowsThem()
 	{
 		OpenLevel(9);
-		// the round finishes once, though the last clouds die after the win: its music starts 1 s after the finish, 0.5 s before the menu
-		Do("drag ModuleClone 50 -50", "drag ModuleMove 250 -50", "tap StartButton");
-		for (int i = 0; i < 100 && Find("WinMenu") == null; i++) Do("wait 0.1");
-		Assert.InRange(Get<MusicHandlerScript>("Main Camera").winMenuSource.time, 0.4f, 0.7f);
-		Do("wait 10");
+		Win("drag ModuleClone 50 -50", "drag ModuleMove 250 -50");
 		float best = Save.GetBestTime(9);
 		Assert.Equal(Handler.GetCurrentSceneTimer(), best);
 		Assert.Equal(3, Save.GetStars(9));

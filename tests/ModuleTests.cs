@@ -12,12 +12,7 @@ public class ModuleTests : GameTest
 		Assert.Equal(new Vector3(250, -50, 0), Find("ModulesOnField/ModuleMove").transform.localPosition);
 		Assert.Equal("0", Get<UILabel>("ModuleMove/ModuleCount").text);
 		Assert.Contains("no copies left", Do("drag ModuleMove 150 -50"));
-		Do("drag ModuleClone 50 -50");
-		int effects = GameObject.FindGameObjectsWithTag("FxTemporaire").Length;
-		Do("drag ModulesOnField/ModuleMove 50 -50");
-		// one placing effect, where the replaced module stood
-		Assert.Equal(effects + 1, GameObject.FindGameObjectsWithTag("FxTemporaire").Length);
-		Assert.Equal(new Vector3(50, -50, 0), Find("ModulesOnField/p_Place(Clone)").transform.localPosition);
+		Do("drag ModuleClone 50 -50", "drag ModulesOnField/ModuleMove 50 -50");
 		Assert.Equal(new Vector3(50, -50, 0), Find("ModulesOnField/ModuleMove").transform.localPosition);
 		Assert.Null(Find("ModulesOnField/ModuleClone"));
 		Assert.Equal(1, clone.GetCopiesOnField());

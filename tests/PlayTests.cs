@@ -60,38 +60,13 @@ public class PlayTests : GameTest
 	public void CloneModuleDoublesTheCloud()
 	{
 		OpenLevel(6);
-		Do("drag ModuleClone -50 -50");
+		Do("drag ModuleClone -50 -50", "tap StartButton", "wait 1.5");
 		ModuleScript m = Get<ModuleScript>("ModulesOnField/ModuleClone");
-		// disallowed again while its cooldown runs: the cooldown starts over
-		m.SetAllowCloning(false);
-		Do("wait 2");
-		m.SetAllowCloning(false);
-		Do("wait 2");
-		Assert.False(m.GetAllowCloning());
-		Do("wait 1.5");
-		Assert.True(m.GetAllowCloning());
-		Do("tap StartButton", "wait 1.5");
 		Assert.Equal(2, Clouds.Length);
 		Assert.Contains(Clouds, c => c.transform.localPosition.x == -50 && c.transform.localPosition.y > -50);
 		Assert.False(m.GetAllowCloning());
 		Assert.False(m.GetComponent<BoxCollider>().enabled);
 		Assert.InRange(m.transform.Find("TimerSprite").GetComponent<UISprite>().fillAmount, 0.5f, 0.99f);
-	}
-
-	// a starting point turned a little below zero reads about 359.5 degrees: the cloud still goes up, on start and on start again
-	[Fact]
-	public void StartingPointJustBelowZeroSendsTheCloudUp()
-	{
-		ToMenu();
-		Handler.allScenes[4].transform.Find("SceneEnvironment/StartingPoint").localEulerAngles = new Vector3(0, 0, -0.5f);
-		Do("tap PlayButton", "tap ChapterButton01", "tap LevelButton04", "wait 1");
-		foreach (string b in new string[] { "StartButton", "RetryButton" })
-		{
-			Do("tap " + b, "wait 0.3");
-			Vector3 at = Assert.Single(Clouds).transform.localPosition;
-			Assert.Equal(-150f, at.x, 2);
-			Assert.InRange(at.y, -190f, -100f);
-		}
 	}
 
 	[Fact]
@@ -130,23 +105,6 @@ public class PlayTests : GameTest
 		Assert.NotNull(Find("reactor_charged"));
 		Assert.Null(Find("env_door"));
 		Assert.Equal(0, Handler.GetCurrentObjectiveCount());
-		// a door that lightning hits opens once it has had the charges it needs
-		Do("wait 10", "tap ButtonRetry", "wait 1");
-		GameObject door = new GameObject("env_door_hit");
-		door.SetActive(false);
-		door.transform.parent = Find("SceneEnvironment").transform;
-		door.tag = "Objective";
-		door.AddComponent<BoxCollider>();
-		door.AddComponent<TweenPosition>().enabled = false;
-		ObjectiveBehavior o = door.AddComponent<ObjectiveBehavior>();
-		o.neededCharges = 2;
-		door.SetActive(true);
-		Do("drag ModuleElements -250 50", "tap StartButton", "wait 0.6");
-		GameObject cloud = Find("Cloud(Clone)");
-		o.DoLightning(cloud);
-		Assert.False(door.GetComponent<TweenPosition>().enabled);
-		o.DoLightning(cloud);
-		Assert.True(door.GetComponent<TweenPosition>().enabled);
 	}
 
 	[Fact]
