@@ -94,7 +94,7 @@ public class SceneHandlerScript : MonoBehaviour
 
     IEnumerator EnableHelpMeButtonNow()
     {
-        GameObject hCloud = (GameObject)NGUITools.AddChild(guiContainer, helpCloud);
+        GameObject hCloud = NGUITools.AddChild(guiContainer, helpCloud);
 
         yield return new WaitForSeconds(1.0f);
         hCloud.GetComponent<UISprite>().color = new Color(0.0F,0.0F,0.0F,0.0F);
@@ -149,7 +149,7 @@ public class SceneHandlerScript : MonoBehaviour
 
         GameObject cloudToClone = cloud;
         GameObject pContainer = GameObject.Find("PlayerContainer");
-        GameObject teleportPlayer = (GameObject)NGUITools.AddChild(pContainer, cloudToClone);
+        GameObject teleportPlayer = NGUITools.AddChild(pContainer, cloudToClone);
 
         teleportPlayer.transform.localPosition 
             = other.GetComponent<ModuleScript>().GetTeleportDestination().transform.localPosition;
@@ -568,7 +568,7 @@ public class SceneHandlerScript : MonoBehaviour
         GameObject sPoi = GameObject.Find("StartingPoint");
         GameObject pCont = GameObject.Find("PlayerContainer");
 
-        GameObject StartPlayer = (GameObject)NGUITools.AddChild(pCont, player);
+        GameObject StartPlayer = NGUITools.AddChild(pCont, player);
 
         if (sPoi.transform.eulerAngles.z < 2.0F || sPoi.transform.eulerAngles.z > 358.0F)
         {
@@ -702,7 +702,7 @@ public class SceneHandlerScript : MonoBehaviour
 		GameObject startPoi = env.transform.Find("StartingPoint").gameObject;
 		GameObject pCont = env.transform.Find("PlayerContainer").gameObject;
 
-		GameObject StartPlayer = (GameObject)NGUITools.AddChild(pCont,player);
+		GameObject StartPlayer = NGUITools.AddChild(pCont,player);
 
         if (startPoi.transform.eulerAngles.z < 2.0F || startPoi.transform.eulerAngles.z > 358.0F)
         {
