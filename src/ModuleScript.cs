@@ -126,8 +126,6 @@ public class ModuleScript : MonoBehaviour{
     IEnumerator ResetAllowCloning () {
         float spriteAmount = 1f;
         
-        float timer = 0;
-        
         while (spriteAmount > 0) {
             if(allowCloning == true){
                 yield break;
@@ -149,7 +147,6 @@ public class ModuleScript : MonoBehaviour{
             }
             
             yield return 0;
-            timer -= Time.deltaTime;
         }
         gameObject.GetComponent<BoxCollider>().enabled = true;
         allowCloning = true;

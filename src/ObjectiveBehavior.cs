@@ -38,7 +38,7 @@ public class ObjectiveBehavior : MonoBehaviour {
 		if (name == "env_burns") {
 			transform.Find ("env_flames").gameObject.SetActive (false);
 			GameObject p = collidingPlayer.GetComponent<PlayerBehavior>().GetFireParticle(); 
-			GameObject pP = NGUITools.AddChild(gameObject, p); 
+			NGUITools.AddChild(gameObject, p); 
 			sH.GetComponent<AudioHandlerScript>().PlayCloudWater();
 			DoneCorrectly(collidingPlayer);
 		}
@@ -50,7 +50,7 @@ public class ObjectiveBehavior : MonoBehaviour {
 		if (name == "env_powerSupply") {
 			transform.Find ("reactor_charged").gameObject.SetActive (true);
 			GameObject p = collidingPlayer.GetComponent<PlayerBehavior>().GetChargeIt(); 
-			GameObject pP = NGUITools.AddChild(gameObject, p); 
+			NGUITools.AddChild(gameObject, p); 
 			DoneCorrectly(collidingPlayer);
 			if(Charging == _Charging.charge){
 				chargeSomething.GetComponent<ObjectiveBehavior>().ChargeIt();

@@ -147,9 +147,8 @@ public class SceneHandlerScript : MonoBehaviour
         GetComponent<AudioHandlerScript>().PlayCloudTeleportBeam();
         yield return new WaitForSeconds(1.0F);
 
-        GameObject cloudToClone = cloud;
         GameObject pContainer = GameObject.Find("PlayerContainer");
-        GameObject teleportPlayer = NGUITools.AddChild(pContainer, cloudToClone);
+        GameObject teleportPlayer = NGUITools.AddChild(pContainer, cloud);
 
         teleportPlayer.transform.localPosition 
             = other.GetComponent<ModuleScript>().GetTeleportDestination().transform.localPosition;
@@ -633,7 +632,6 @@ public class SceneHandlerScript : MonoBehaviour
         env.name = "SceneEnvironment";
         env.transform.localPosition = Vector3.zero;
         env.transform.localScale = Vector3.one;
-        int killCount = 0;
         foreach (GameObject m in modules)
         {
             if (m.name.StartsWith("ModuleClone"))
@@ -641,7 +639,6 @@ public class SceneHandlerScript : MonoBehaviour
                 if (m.GetComponent<ModuleScript>())
                 {
                     m.GetComponent<ModuleScript>().StopResetCloning();
-                    killCount++;
                 }
             }
         }

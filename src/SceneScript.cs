@@ -189,7 +189,6 @@ public class SceneScript : MonoBehaviour {
 		
 		float delay = 0.5f;
 		float moveSpeed = 1f;
-		float percentPerModule = 97f;
 		
 		if(position == 0) {
 			return;
