@@ -1,4 +1,4 @@
-// The game's cloud (missing from the first commit): moves cell by cell, takes what the modules give it, dies off the grid.
+// The game's cloud: moves cell by cell, takes what the modules give it, dies off the grid.
 using UnityEngine;
 
 public class PlayerBehavior : MonoBehaviour {

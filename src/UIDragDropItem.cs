@@ -1,4 +1,4 @@
-// The game's own version of NGUI's UIDragDropItem (missing from the first commit): the base of the draggable modules.
+// The game's own version of NGUI's UIDragDropItem: the base of the draggable modules.
 using UnityEngine;
 
 public class UIDragDropItem : MonoBehaviour

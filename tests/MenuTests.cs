@@ -86,7 +86,6 @@ public class MenuTests : GameTest
 		Assert.Equal(0f, PanelHeight);
 	}
 
-	// Issue 7.
 	[Fact]
 	public void ShowSettingStartShowsThePanelThatClosesByItself()
 	{
