@@ -1,4 +1,3 @@
-using System.Xml.Serialization;
 /// <summary>
 /// Here 0 is success, so the default value reads as RESULT_OK.
 /// </summary>
